@@ -1,0 +1,7 @@
+namespace Bowser.Menus
+{
+    public interface IMenuSectionButtonListener
+    {
+        void OnSectionButtonClicked(MenuSectionButtonData menuTabData);
+    }
+}

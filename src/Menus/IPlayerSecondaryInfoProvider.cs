@@ -1,0 +1,7 @@
+namespace Bowser.Menus
+{
+    public interface IPlayerSecondaryInfoProvider
+    {
+        void OnPlayerEntryAdded(int actorNumber);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Bowser.Menus
+{
+    public interface IWristMenuVisibilityDataSource
+    {
+        bool IsWristMenuVisible { get; }
+    }
+}

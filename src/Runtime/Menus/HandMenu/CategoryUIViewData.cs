@@ -1,0 +1,5 @@
+namespace Bowser.Menus {
+    public class CategoryUIViewData : CategoryViewData
+    {
+    }
+}

@@ -1,0 +1,31 @@
+using Bowser.Core;
+using Platform.Messages;
+using PlayerManager;
+using Bowser;
+
+namespace Bowser.Menus
+{
+	public class PlayerListMenuUIViewController : PlayerListMenuViewController
+	{
+		private readonly PlayerListMenuUIViewData viewDataUI;
+
+		public PlayerListMenuUIViewController(
+				PlayerListMenuUIViewData viewData, PlayerManager playerManager, INetworkedRoomData roomData, IMuteManager muteManager, IHandMenuTracking tracking)
+				: base(viewData, playerManager, roomData, muteManager, tracking)
+		{
+			viewDataUI = viewData;
+		}
+
+		protected override void SetupPlayerEntry(PlayerListPlayerEntryData playerEntry, NetworkedPlayer player)
+		{
+			base.SetupPlayerEntry(playerEntry, player);
+			_ = (PlayerListPlayerUIEntryData)playerEntry;
+		}
+
+		protected override void TeardownPlayerEntry(PlayerListPlayerEntryData playerEntry)
+		{
+			base.TeardownPlayerEntry(playerEntry);
+			_ = (PlayerListPlayerUIEntryData)playerEntry;
+		}
+	}
+}

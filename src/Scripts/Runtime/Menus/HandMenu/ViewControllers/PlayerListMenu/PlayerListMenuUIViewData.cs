@@ -1,0 +1,6 @@
+namespace Bowser.Menus
+{
+	public class PlayerListMenuUIViewData : PlayerListMenuViewData
+	{
+	}
+}
