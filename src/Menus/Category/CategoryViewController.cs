@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Bowser.Core;
-using Bowser.UI;
 using InspectorToolkit;
 using UnityEngine;
 using Object = UnityEngine.Object;

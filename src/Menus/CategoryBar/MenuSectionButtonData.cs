@@ -1,5 +1,4 @@
 using System;
-using Bowser.UI;
 using InspectorToolkit;
 using UnityEngine;
 

@@ -25,7 +25,7 @@ namespace Bowser.Menus {
         public SettingEntryData turnSnapSetting;
         public string turnSnapTitleKey = "Bowser/HandMenu/Settings/TurnSpeed/Title";
         public string turnSnapOnKey = "Bowser/HandMenu/Settings/TurnSnap/On";
-        public string turnSnapOffKey = "Bowser/HandMenu/Settings/TurnSnap/On";
+        public string turnSnapOffKey = "Bowser/HandMenu/Settings/TurnSnap/Off";
         
         [Header("Turn Speed")] 
         public SettingEntryData turnSpeedSetting;

@@ -84,6 +84,7 @@ namespace Bowser.Menus
 			where TMenuViewData : MenuViewData
 		{
 			TMenuViewData viewInstance = CreateView<TMenuViewData>(viewContainerPrefab, data.viewContainer);
+			viewInstance.tabId = tab;
 			tabIdToView.Add(tab, viewInstance);
 
 			return viewInstance;
@@ -97,6 +98,7 @@ namespace Bowser.Menus
 			    && tabViewController is CategoryViewController categoryViewController)
 			{
 				TMenuViewData viewInstance = CreateView<TMenuViewData>(viewContainerPrefab, categoryViewController.ViewContainer);
+				viewInstance.tabId = tab;
 				categoryViewController.UpdateState();
 				return viewInstance;
 			}

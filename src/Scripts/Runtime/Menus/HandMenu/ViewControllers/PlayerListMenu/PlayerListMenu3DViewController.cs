@@ -3,7 +3,6 @@ using Bowser.Interaction;
 using Bowser.UI3D;
 using Fidelity.Localization;
 using PlayerManager;
-using Platform.Messages;
 
 namespace Bowser.Menus
 {
@@ -11,7 +10,7 @@ namespace Bowser.Menus
 	{
 		private readonly PlayerListMenu3DViewData viewData3D;
 
-		public PlayerListMenu3DViewController(PlayerListMenu3DViewData viewData, PlayerManager playerManager, INetworkedRoomData roomData, IMuteManager muteManager, IHandMenuTracking tracking)
+		public PlayerListMenu3DViewController(PlayerListMenu3DViewData viewData, PlayerManager.PlayerManager playerManager, INetworkedRoomData roomData, IMuteManager muteManager, IHandMenuTracking tracking)
 				: base(viewData, playerManager, roomData, muteManager, tracking)
 		{
 			viewData3D = viewData;

@@ -1,5 +1,4 @@
 using Bowser.Core;
-using Platform.Messages;
 using PlayerManager;
 using Bowser;
 
@@ -10,7 +9,7 @@ namespace Bowser.Menus
 		private readonly PlayerListMenuUIViewData viewDataUI;
 
 		public PlayerListMenuUIViewController(
-				PlayerListMenuUIViewData viewData, PlayerManager playerManager, INetworkedRoomData roomData, IMuteManager muteManager, IHandMenuTracking tracking)
+				PlayerListMenuUIViewData viewData, PlayerManager.PlayerManager playerManager, INetworkedRoomData roomData, IMuteManager muteManager, IHandMenuTracking tracking)
 				: base(viewData, playerManager, roomData, muteManager, tracking)
 		{
 			viewDataUI = viewData;

@@ -1,14 +1,13 @@
 using Bowser.Core;
 using Bowser;
 using PlayerManager;
-using Platform.Messages;
 using System.Collections.Generic;
 
 namespace Bowser.Menus
 {
 	public class PlayerListMenuViewController : MenuViewController<PlayerListMenuViewData>, IPlayerListEntryDelegate
 	{
-		private readonly PlayerManager playerManager;
+		private readonly PlayerManager.PlayerManager playerManager;
 		private readonly INetworkedRoomData roomData;
 		private readonly IMuteManager muteManager;
 
@@ -23,7 +22,7 @@ namespace Bowser.Menus
 
 		public PlayerListMenuViewController(
 				PlayerListMenuViewData viewData,
-				PlayerManager playerManager,
+				PlayerManager.PlayerManager playerManager,
 				INetworkedRoomData roomData,
 				IMuteManager muteManager,
 				IHandMenuTracking tracking)

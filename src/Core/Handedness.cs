@@ -1,0 +1,8 @@
+namespace Bowser.Core
+{
+    public enum Handedness
+    {
+        Left,
+        Right
+    }
+}

@@ -1,0 +1,9 @@
+using Bowser.Core;
+
+namespace Bowser.Interaction
+{
+    public interface IHandAttachmentVisibilityDataSource
+    {
+        bool IsHandAttachmentVisible(Handedness handedness);
+    }
+}

@@ -1,0 +1,11 @@
+namespace Bowser.Legacy
+{
+    public static class MovementManager
+    {
+        public enum MovementType
+        {
+            Teleport,
+            Smooth
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PlayerManager
+{
+    public interface IBlockPlayer
+    {
+        bool HasLocalPlayerBlockedPlayer(NetworkedPlayer player);
+    }
+}

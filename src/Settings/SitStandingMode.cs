@@ -1,0 +1,8 @@
+namespace Bowser.Settings
+{
+    public enum SitStandingMode
+    {
+        Standing,
+        Sitting
+    }
+}
