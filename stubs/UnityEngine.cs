@@ -299,7 +299,7 @@ namespace UnityEngine
 
         public Transform GetChild(int index) => children[index];
 
-        public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(LossyScale(), point);
+        private Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(LossyScale(), point);
 
         private Vector3 LossyScale() => parent == null ? localScale : Vector3.Scale(parent.LossyScale(), localScale);
 
@@ -349,7 +349,6 @@ namespace UnityEngine
                 return new Rect
                 {
                     width = sizeDelta.x + (anchorMax.x - anchorMin.x) * parentRect.width,
-                    height = sizeDelta.y + (anchorMax.y - anchorMin.y) * parentRect.height,
                 };
             }
         }
@@ -358,7 +357,6 @@ namespace UnityEngine
     public struct Rect
     {
         public float width;
-        public float height;
     }
 
     public struct Vector2
@@ -412,9 +410,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => a * d;
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion
@@ -436,7 +431,7 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
+        private static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             float half = angle * Mathf.Deg2Rad / 2;
             Vector3 v = axis.normalized * (float)Math.Sin(half);

@@ -6,18 +6,9 @@ using Xunit;
 
 namespace Bowser.Tests
 {
-    public class MenuTests
+    public class MenuTests : OpenMenuTests
     {
-        private readonly Scene scene = new Scene();
-        private readonly WristMenuUIViewData menu;
-
-        public MenuTests()
-        {
-            menu = scene.OpenMenu(scene.leftWrist);
-        }
-
         private MenuSectionUIButtonData[] Tabs => menu.menuContainerViewData.tabContainer.GetComponentsInChildren<MenuSectionUIButtonData>(true);
-        private T View<T>() => menu.GetComponentsInChildren<T>(true).Single();
 
         [Fact]
         public void ClickingATabShowsItsViewMarksItsButtonAndTracksIt()

@@ -9,17 +9,9 @@ using Xunit;
 
 namespace Bowser.Tests
 {
-    public class PlayerListTests
+    public class PlayerListTests : OpenMenuTests
     {
-        private readonly Scene scene = new Scene();
-        private readonly WristMenuUIViewData menu;
-
-        public PlayerListTests()
-        {
-            menu = scene.OpenMenu(scene.leftWrist);
-        }
-
-        private PlayerListMenuViewData List => menu.GetComponentsInChildren<PlayerListMenuViewData>(true).Single();
+        private PlayerListMenuViewData List => View<PlayerListMenuViewData>();
         private Transform Entry(int index) => List.playerListContainer.GetChild(index);
         private static string[] Texts(Transform entry) => entry.GetComponentsInChildren<TextMeshProUGUI>(true).Select(text => text.text).ToArray();
         private static Button[] Buttons(Transform entry) => entry.GetComponentsInChildren<Button>(true);

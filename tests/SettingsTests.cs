@@ -9,15 +9,12 @@ using Xunit;
 
 namespace Bowser.Tests
 {
-    public class SettingsTests
+    public class SettingsTests : OpenMenuTests
     {
-        private readonly Scene scene = new Scene();
-        private readonly WristMenuUIViewData menu;
         private readonly Logs logs;
 
         public SettingsTests()
         {
-            menu = scene.OpenMenu(scene.leftWrist);
             Scene.Click(menu.menuContainerViewData.tabContainer.GetChild(1).GetComponent<Button>());
             logs = new Logs();
         }
@@ -26,7 +23,6 @@ namespace Bowser.Tests
         private static string Title(SettingEntryData entry) => entry.titleLabel.GetComponent<TextMeshProUGUI>().text;
         private static Button Previous(SettingEntryData entry) => entry.GetComponentsInChildren<Button>(true)[0];
         private static Button Next(SettingEntryData entry) => entry.GetComponentsInChildren<Button>(true)[1];
-        private T View<T>() => menu.GetComponentsInChildren<T>(true).Single();
 
         private LocomotionSettingsMenuViewData ShowLocomotion()
         {

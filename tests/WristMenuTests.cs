@@ -168,7 +168,7 @@ namespace Bowser.Tests
 
         private static void AssertClose(Vector3 expected, Vector3 actual)
         {
-            Assert.True((expected - actual).magnitude < 1e-3f, $"expected {expected}, was {actual}");
+            Assert.True((expected - actual).magnitude < 1e-3f);
         }
     }
 }
