@@ -23,10 +23,13 @@ namespace Bowser.Tests
             Assert.True(scene.Trigger(scene.leftWrist).gameObject.activeSelf);
             Assert.False(scene.Trigger(scene.rightWrist).gameObject.activeSelf);
 
-            scene.leftWrist.localRotation = Quaternion.Euler(0, 0, 50);
+            scene.leftWrist.localRotation = Quaternion.Euler(0, 0, 57);
             EngineLoop.RunFrame();
             Assert.True(scene.Trigger(scene.leftWrist).gameObject.activeSelf);
             scene.leftWrist.localRotation = Quaternion.Euler(0, 0, 70);
+            EngineLoop.RunFrame();
+            Assert.False(scene.Trigger(scene.leftWrist).gameObject.activeSelf);
+            scene.leftWrist.localRotation = Quaternion.Euler(0, 0, 57);
             EngineLoop.RunFrame();
             Assert.False(scene.Trigger(scene.leftWrist).gameObject.activeSelf);
 
