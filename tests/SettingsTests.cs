@@ -122,25 +122,30 @@ namespace Bowser.Tests
             button.animationType = animationType;
 
             Scene.Send(button, ExecuteEvents.pointerEnterHandler);
-            RunFrames();
+            float largestScale = RunFrames(button);
             Assert.Equal(button.highlightScale, button.rectTransform.localScale.x, 3);
+            // Only a spring passes its target before it settles
+            Assert.Equal(animationType == AnimatedScaleSelectableData.AnimationType.Spring, largestScale > button.highlightScale + 0.001f);
 
             Scene.Send(button, ExecuteEvents.pointerDownHandler);
-            RunFrames();
+            RunFrames(button);
             Assert.Equal(button.pressedScale, button.rectTransform.localScale.x, 3);
 
             Scene.Send(button, ExecuteEvents.pointerUpHandler);
             Scene.Send(button, ExecuteEvents.pointerExitHandler);
-            RunFrames();
+            RunFrames(button);
             Assert.Equal(1, button.rectTransform.localScale.x, 3);
         }
 
-        private static void RunFrames()
+        private static float RunFrames(AnimatedScaleSelectableData button)
         {
+            float largestScale = 0;
             for (int i = 0; i < 200; i++)
             {
                 EngineLoop.RunFrame();
+                largestScale = System.Math.Max(largestScale, button.rectTransform.localScale.x);
             }
+            return largestScale;
         }
     }
 }
