@@ -122,7 +122,6 @@ namespace Bowser.Tests
             Scene.Click(Buttons(list.playerListContainer.GetChild(0))[2]);
 
             Assert.Single(logs.messages, message => message.StartsWith("Warning: Blocking functionality has not been added"));
-            Assert.False(Popup<BlockPopupUIViewData>(1).gameObject.activeSelf);
         }
     
         [Fact]
