@@ -67,6 +67,11 @@ namespace Bowser.Tests
             Assert.True(audio.gameObject.activeSelf);
             Assert.False(View<HelpMenuUIViewData>().gameObject.activeSelf);
             Assert.Equal(Color.yellow, Tabs[1].graphic.color);
+
+            MenuSectionUIButtonData customPrefab = Object.Instantiate(categories[0]);
+            customPrefab.selectedColor = Color.cyan;
+            new CategoryViewController(View<CategoryUIViewData>()).AddCategory(new MenuSectionInfo("graphics") { customPrefab = customPrefab });
+            Assert.Equal(Color.cyan, View<CategoryUIViewData>().categoryBar.container.GetComponentsInChildren<MenuSectionUIButtonData>(true)[2].selectedColor);
         }
 
         [Fact]

@@ -38,7 +38,7 @@ namespace Bowser.Menus
 
         public void AddCategory(IMenuSectionInfo menuSectionInfo)
         {
-            MenuSectionButtonData section = Object.Instantiate(data.categoryPrefab, data.categoryBar.container);
+            MenuSectionButtonData section = Object.Instantiate(menuSectionInfo.HasCustomPrefab ? menuSectionInfo.CustomPrefab : data.categoryPrefab, data.categoryBar.container);
             section.transform.ResetTransform();
             section.Setup(menuSectionInfo);
             section.SetListener(this);
