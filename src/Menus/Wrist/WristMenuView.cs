@@ -59,9 +59,9 @@ namespace Bowser.Menus
             }
 
             Transform parent = data.transform.parent;
-            Vector3 menutForward = lookRotation * Vector3.forward;
-            Vector3 menuRight = Vector3.Cross(menutForward, Vector3.up).normalized;
-            Vector3 menuUp = Vector3.Cross(menuRight, menutForward).normalized;
+            Vector3 menuForward = lookRotation * Vector3.forward;
+            Vector3 menuRight = Vector3.Cross(menuForward, Vector3.up).normalized;
+            Vector3 menuUp = Vector3.Cross(menuRight, menuForward).normalized;
 
             float tiltAngle = data.tiltAngleOffset;
             float rollAngle = data.rollAngleOffset;
@@ -81,14 +81,14 @@ namespace Bowser.Menus
                     }
 
                     float adjustmentDot = Vector3.Dot(worldUpOnTiltPlane, menuUp);
-                    float adjustmentSign = Mathf.Sign(Vector3.Dot(worldUpOnTiltPlane, menutForward));
+                    float adjustmentSign = Mathf.Sign(Vector3.Dot(worldUpOnTiltPlane, menuForward));
                     float angleAdjustment = DotToAngle(adjustmentDot) * adjustmentSign * data.tiltAdjustmentScalar;
                     tiltAngle += angleAdjustment;
                 }
 
                 if (data.rollAdjustment)
                 {
-                    Plane rollPlane = new Plane(menutForward, Vector3.zero);
+                    Plane rollPlane = new Plane(menuForward, Vector3.zero);
                     Vector3 worldUpOnRollPlane = rollPlane.ClosestPointOnPlane(parent.up);
                     float rollAdjustmentMagnitude = worldUpOnRollPlane.magnitude;
                     worldUpOnRollPlane.Normalize();
