@@ -18,13 +18,11 @@ namespace Bowser.Menus
 		protected override void SetupPlayerEntry(PlayerListPlayerEntryData playerEntry, NetworkedPlayer player)
 		{
 			base.SetupPlayerEntry(playerEntry, player);
-			_ = (PlayerListPlayerUIEntryData)playerEntry;
 		}
 
 		protected override void TeardownPlayerEntry(PlayerListPlayerEntryData playerEntry)
 		{
 			base.TeardownPlayerEntry(playerEntry);
-			_ = (PlayerListPlayerUIEntryData)playerEntry;
 		}
 	}
 }
