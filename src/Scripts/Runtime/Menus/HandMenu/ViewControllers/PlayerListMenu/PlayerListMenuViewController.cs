@@ -49,7 +49,6 @@ namespace Bowser.Menus
 			this.blockManager = blockManager;
 			this.confirmBlockController = confirmBlockController;
 			this.confirmUnblockController = confirmUnblockController;
-			this.confirmBlockController = confirmBlockController;
 			this.popupController = popupController;
 		}
 
